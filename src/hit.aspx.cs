@@ -1,0 +1,43 @@
+namespace Lb_news
+{
+    using System;
+    using System.Web;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+    using news.app;
+    using news.DAL;
+
+    public class Click : System.Web.UI.Page
+    {
+        public int hits;
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            if (!(this.Page.IsPostBack))
+            {
+                this.hits = APP2.getInt("select n_hit from lb_news where n_id=" + int.Parse(Request["id"]) + "");
+                DA2.excuteSql("update Lb_News set n_hit=n_hit+1 where n_id=" + int.Parse(Request["id"]) + "");
+            }
+        }
+
+        #region Web 窗体设计器生成的代码
+        override protected void OnInit(EventArgs e)
+        {
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+
+        }
+        #endregion
+    }
+}
