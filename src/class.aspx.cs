@@ -157,7 +157,7 @@ namespace Lb_news
         public void list_link()
         {
             CurrentReader = DataAccess.dataReader("select * from Lb_Links");
-            while (CurrentReader.Read()) Response.Write("<img width='88' height='33' src='" + CurrentReader.GetString(3) + "' alt='" + CurrentReader.GetString(2) + "'></img>");
+            while (CurrentReader.Read()) Response.Write("<img width='88' height='33' src='" + CurrentReader.GetString(1) + "' alt='" + CurrentReader.GetString(2) + "'></img>");
             CurrentReader.Close();
         }
 

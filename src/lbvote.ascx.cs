@@ -96,7 +96,7 @@ namespace Lb_news
 				Reader=DataAccess.dataReader(sql1);
 				while(Reader.Read())
 				{
-					if(Request.Form["lbvote2:radio1"]==Reader["o_option"].ToString())
+					if(Request.Form["lbvote2$radio1"]==Reader["o_option"].ToString())
 					{
 						int did=(int)Reader["o_id"];
 						Reader.Close();

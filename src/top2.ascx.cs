@@ -91,7 +91,7 @@ namespace Lb_news{
 			mycookie.Values.Add("css2",ddl_css.SelectedItem.Value.ToString());
 			Response.AppendCookie(mycookie);
 			mycookie.Expires =System.DateTime.MaxValue;
-			HttpCookie myCook=Request.Cookies["Next_css"];
+			HttpCookie myCook=Response.Cookies["Next_css"];
 			Style_css=myCook.Values["css2"].ToString();
 			Response.Redirect("index.aspx");
 		}

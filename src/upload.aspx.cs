@@ -66,7 +66,7 @@ namespace Lb_news
 				number="00"+number;
 			else if (number.Length <4)
 				number="0"+number;
-			time1 = System.DateTime.Now.ToString().Replace(":","").Replace("-","").Replace(" ","") ;
+			time1 = System.DateTime.Now.ToString().Replace(":","").Replace("-","").Replace(" ","").Replace("/","") ;
 			imageName=time1+number;
 			if (upFile1.PostedFile.FileName != "") 
 			{
@@ -89,9 +89,9 @@ namespace Lb_news
 						//生成缩略图
 						if (type == "two")
 						{
-							image = System.Drawing.Image.FromFile(mPath+"\\"+imageName);	
+							image = System.Drawing.Image.FromFile(mPath+"/"+imageName);	
 							newimage = image.GetThumbnailImage(120, 100, callb, IntPtr.Zero);
-							newimage.Save(Server.MapPath("upFile")+"\\s"+imageName);
+							newimage.Save(Server.MapPath("upfile")+"/s"+imageName);
 							image.Dispose();
 							newimage.Dispose();
 						

@@ -1,0 +1,2 @@
+<%@ Page language="c#" Codebehind="hit.aspx.cs" AutoEventWireup="false" Inherits="Lb_news.Click" %>
+document.write('<%=hits%>');
