@@ -39,7 +39,8 @@ public class SiteFixture : IDisposable
         for (var until = DateTime.Now.AddMinutes(3); ; Thread.Sleep(500))
         {
             try { if (client.GetAsync(BaseUrl + "vote1.aspx").Result.StatusCode == HttpStatusCode.OK) break; }
-            catch (AggregateException) when (DateTime.Now < until) { }
+            catch (AggregateException) { }
+            if (DateTime.Now > until) throw new TimeoutException("站点没有启动");
         }
     }
 
