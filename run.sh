@@ -11,6 +11,7 @@ SITE=$(cd "${SITE:-$here/src}" && pwd)
 [ -n "$NOBUILD" ] || dotnet build "$here/src/Lb_news.csproj" -nologo -v q
 [ -f "$SITE/App_Data/lbnews.db" ] || sqlite3 "$SITE/App_Data/lbnews.db" < "$SITE/App_Data/lbnews.sql"
 run=$(mktemp -d /tmp/lbnews-run.XXXXXX)
+chmod 755 "$run"
 cat > "$run/nginx.conf" <<CONF
 pid $run/nginx.pid;
 error_log $run/error.log;

@@ -15,9 +15,12 @@ public class UploadTests : SiteTest
     public void UploadSavesPictureAndThumbnailAndRefusesOtherTypes()
     {
         var v = NewVisitor();
-        var page = v.Upload("upload.aspx?Type=one", "upFile1", "a.gif", Gif, "btnUp");
+        // 大于 nginx 的请求体缓冲, 经过它的临时文件
+        var picture = new byte[100000];
+        Gif.CopyTo(picture, 0);
+        var page = v.Upload("upload.aspx?Type=one", "upFile1", "a.gif", picture, "btnUp");
         var name = Regex.Match(page, "^upfile/(\\d+\\.gif)上传成功!").Groups[1].Value;
-        Assert.Equal(Gif, File.ReadAllBytes(Path.Combine(site.Site, "upfile", name)));
+        Assert.Equal(picture, File.ReadAllBytes(Path.Combine(site.Site, "upfile", name)));
         Assert.Contains($"Lb_TitlePic.value='upfile/{name}'", page);
 
         page = v.Upload("upload.aspx?Type=two", "upFile1", "b.GIF", Gif, "btnUp");
