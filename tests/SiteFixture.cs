@@ -29,7 +29,7 @@ public class SiteFixture : IDisposable
         MakeDatabase();
         int port = FreePort(), fcgiPort = FreePort();
         BaseUrl = $"http://127.0.0.1:{port}/";
-        var start = new ProcessStartInfo("bash", Path.Combine(root, "run.sh")) { RedirectStandardOutput = true };
+        var start = new ProcessStartInfo("bash", Path.Combine(root, "run.sh"));
         start.Environment["PORT"] = port.ToString();
         start.Environment["FCGI_PORT"] = fcgiPort.ToString();
         start.Environment["SITE"] = Site;
