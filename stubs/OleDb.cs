@@ -89,7 +89,7 @@ namespace System.Data.OleDb
 		}
 
 		//SQLite 的 INTEGER 与 count(*) 是 Int64, Jet 的长整型是 Int32
-		internal static object Jet(object value)
+		private static object Jet(object value)
 		{
 			if(value is long)
 				return (int)(long)value;
