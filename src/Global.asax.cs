@@ -34,7 +34,12 @@ namespace Lb_news
         }
 
         protected void Application_AuthenticateRequest(Object sender, EventArgs e)
-        {}
+        {
+            //签名不符的用户信息 cookie 不予采信
+            HttpCookie myCookie = Request.Cookies["UserInfo"];
+            if (myCookie != null && myCookie.Values["sign"] != news.app.APP.Sign(myCookie.Values["username"], myCookie.Values["grade"]))
+                Request.Cookies.Remove("UserInfo");
+        }
 
         protected void Application_Error(Object sender, EventArgs e)
         {}

@@ -65,6 +65,7 @@ namespace Lb_news{
 					HttpCookie mycookie=new HttpCookie("UserInfo");
 					mycookie.Values.Add("username",Reader.GetString(1).ToString());
 					mycookie.Values.Add("grade",Reader["A_Grade"].ToString());
+					mycookie.Values.Add("sign",news.app.APP.Sign(mycookie.Values["username"],mycookie.Values["grade"]));
 					Response.AppendCookie(mycookie);
 				}
 				else
@@ -72,6 +73,7 @@ namespace Lb_news{
 					HttpCookie mycookie=new HttpCookie("UserInfo");
 					mycookie.Values.Add("username",Reader.GetString(1).ToString());
 					mycookie.Values.Add("grade",Reader["A_Grade"].ToString());
+					mycookie.Values.Add("sign",news.app.APP.Sign(mycookie.Values["username"],mycookie.Values["grade"]));
 					mycookie.Expires =System.DateTime.MaxValue;
 					Response.AppendCookie(mycookie);
 				}

@@ -20,7 +20,7 @@ public class AccountTests : SiteTest
         LogIn(v, "editor1", "pass123");
         Assert.Equal(HttpStatusCode.Found, v.Last.StatusCode);
         var cookie = v.Cookies.GetCookies(new Uri(site.BaseUrl))["UserInfo"];
-        Assert.Equal("username=editor1&grade=1", cookie.Value);
+        Assert.StartsWith("username=editor1&grade=1&sign=", cookie.Value);
         Assert.Equal(DateTime.MinValue, cookie.Expires);
         Assert.Contains("欢迎您：editor1", v.Get("index.aspx"));
 
@@ -41,7 +41,7 @@ public class AccountTests : SiteTest
         Assert.Contains("注册成功,请登陆", Register("新用户"));
         Assert.Equal(1, site.Scalar("select count(*) from Lb_Admin where A_Name=$a and A_Password=$b and A_Grade=1", "新用户", SiteFixture.Md5("secret1")));
         LogIn(v, "新用户", "secret1");
-        Assert.Equal("username=新用户&grade=1", v.Cookie("UserInfo"));
+        Assert.StartsWith("username=新用户&grade=1&sign=", v.Cookie("UserInfo"));
 
         Assert.Contains("已存在此用户名", Register("新用户"));
         var users = site.Scalar("select count(*) from Lb_Admin");
@@ -58,6 +58,11 @@ public class AccountTests : SiteTest
         v.Cookies.Add(new Uri(site.BaseUrl), new Cookie("UserInfo", "username=editor1&grade=0"));
         v.Get("main.aspx");
         Assert.Equal(HttpStatusCode.Found, v.Last.StatusCode);
+        // 自己写的 cookie (没有登录时的签名) 不能冒充管理员
+        v.Cookies.Add(new Uri(site.BaseUrl), new Cookie("UserInfo", "username=admin1&grade=3"));
+        v.Get("main.aspx");
+        Assert.Equal(HttpStatusCode.Found, v.Last.StatusCode);
+        Assert.DoesNotContain("欢迎您", v.Get("index.aspx"));
 
         LogIn(v, "editor1", "pass123");
         var page = v.Get("main.aspx");

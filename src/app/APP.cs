@@ -1,6 +1,9 @@
 using System;
 using System.Data.OleDb;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.Security;
 using news.DAL;
 namespace news.app
 {
@@ -43,6 +46,12 @@ namespace news.app
 			if(str.Length>60)
 				return str.Substring(0,60)+"...";
 			return str;
+		}
+
+		//用户信息 cookie 的签名: 由机器密钥算出, 登录时写入, 每个请求核对 (Global)
+		public static string Sign(string username,string grade)
+		{
+			return MachineKey.Encode(Encoding.UTF8.GetBytes(HttpUtility.UrlEncode(username)+"&"+grade),MachineKeyProtection.Validation);
 		}
 	}
 
