@@ -242,7 +242,7 @@ namespace Lb_news
         {
             string key = keyWord.Text.Trim();
             ClassId = ddl_className.SelectedItem.Value.Trim();
-            Response.Redirect("search.aspx?classid=" + ClassId + "&key=" + key + "");
+            Response.Redirect("search.aspx?classid=" + ClassId + "&key=" + HttpUtility.UrlEncode(key) + "");
         }
 
         private void Lb_jp_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -35,18 +35,20 @@ namespace Lb_news
             TitleReader = DataAccess.dataReader("select * from lb_guestbook where id=" + int.Parse(Request["id"]) + "");
             if (TitleReader.Read())
             {
-                title = TitleReader["title"].ToString();
+                title = HttpUtility.HtmlEncode(TitleReader["title"].ToString());
             }
             TitleReader.Close();
         }
         public void show()
         {
             ReplyReader = DA2.dataReader("select * from lb_guestbook where id=" + int.Parse(Request["id"]) + "");
-            ReplyReader.Read();
             Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
-            Response.Write("<tr height=25 align=center><td class=title><b>" + "标题：" + HttpUtility.HtmlEncode(ReplyReader["title"].ToString()) + "</b></td></tr>");
-            Response.Write("<tr height=25 align=center><td class=tdbg>" + "姓名：" + HttpUtility.HtmlEncode(ReplyReader["name"].ToString()) + "　email：" + HttpUtility.HtmlEncode(ReplyReader["email"].ToString()) + "　发表于" + ReplyReader["addtime"].ToString() + "</td></tr>");
-            Response.Write("<tr><td class=tdbg height=100 align=top>" + "&nbsp;&nbsp;" + ReplyReader["content"].ToString() + "</td></tr>");
+            if (ReplyReader.Read())
+            {
+                Response.Write("<tr height=25 align=center><td class=title><b>" + "标题：" + HttpUtility.HtmlEncode(ReplyReader["title"].ToString()) + "</b></td></tr>");
+                Response.Write("<tr height=25 align=center><td class=tdbg>" + "姓名：" + HttpUtility.HtmlEncode(ReplyReader["name"].ToString()) + "　email：" + HttpUtility.HtmlEncode(ReplyReader["email"].ToString()) + "　发表于" + ReplyReader["addtime"].ToString() + "</td></tr>");
+                Response.Write("<tr><td class=tdbg height=100 align=top>" + "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ReplyReader["content"].ToString()) + "</td></tr>");
+            }
             ReplyReader.Close();
             String sql = "select * from lb_reply where body=" + int.Parse(Request["id"]) + " and name='admin'";
             ReplyReader = DA2.dataReader(sql);

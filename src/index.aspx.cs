@@ -100,7 +100,7 @@ namespace Lb_news
 					Response.Write("</tr><tr>");
 			}
 			Reader.Close();
-			Response.Write("<tr>");	
+			Response.Write("</tr>");	
 		}
 		//热点新闻
 		public void list_hot()
@@ -126,7 +126,7 @@ namespace Lb_news
 		{
 			Reader=DataAccess.dataReader("select top 8 * from lb_guestbook  order by addtime desc");
 			while(Reader.Read())
-				Response.Write("·<a href=guest.aspx target='_blank'>"+Reader["title"]+"</a><br>");
+				Response.Write("·<a href=guest.aspx target='_blank'>"+HttpUtility.HtmlEncode(Reader["title"].ToString())+"</a><br>");
 			Reader.Close();	
 		}
 		//友情链接
@@ -229,7 +229,7 @@ namespace Lb_news
 		{
 			string keyWord2=keyWord.Text.Trim();
 			ClassId=ddl_className.SelectedItem.Value.Trim();
-			Response.Redirect("search.aspx?classid="+ClassId+"&key="+keyWord2+"");
+			Response.Redirect("search.aspx?classid="+ClassId+"&key="+HttpUtility.UrlEncode(keyWord2)+"");
 		}
 	}
 }

@@ -48,8 +48,8 @@ namespace Lb_news
 			{
 				Lb_Copyright=Reader.GetString(5);
 				Lb_Copyright+="<p><div align='center'><span  style='font-size:13px;color:#000000;'>Powered By <a href='http://www.newsportal.example' target='_blank' style='font-size:13px;color:red;'>lbnews</a> Version 3.0，All Rights Reserved.</span></div>";
-				Reader.Close();
 			}
+			Reader.Close();
 			Label1.Text=Lb_Copyright;
 		}
 	}

@@ -82,6 +82,7 @@ namespace Lb_news
 			Reader.Read();
 			UserNews=Reader.GetInt32(0);
 			Reader.Close();
+			Database.DBclose();
 		}
 
 		#region Web Form Designer generated code

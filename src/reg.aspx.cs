@@ -36,10 +36,10 @@ namespace Lb_news
 			{
 				Reader.Read();
 				Lb_title=Reader.GetString(1);
-				Reader.Close();
 			}
 			else
 				Response.Write("暂时没有记录");
+			Reader.Close();
 		
 		}
 		//add

@@ -99,7 +99,7 @@ namespace Lb_news
 		//列出记录(类别内容)
 		private void ClassData()
 		{
-			string strKey=Request["key"].ToString().Replace("'","''");
+			string strKey=(Request["key"]+"").Replace("'","''");
 			string strSelect="";
 			//判断‘类别’选中为“全部”时就执行下面的，否则执行判断后面的
 			if(Request["ClassId"]==""||Request["ClassId"]==null)
@@ -221,7 +221,7 @@ namespace Lb_news
 		{
 			string keyWord2=keyWord.Text.Trim();
 			ClassId=ddl_className.SelectedItem.Value.Trim();
-			Response.Redirect("search.aspx?classid="+ClassId+"&key="+keyWord2+"");
+			Response.Redirect("search.aspx?classid="+ClassId+"&key="+HttpUtility.UrlEncode(keyWord2)+"");
 		}
 		//以下是页面代码
 		public void PageButtonClick(object sender,EventArgs e)

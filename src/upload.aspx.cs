@@ -111,7 +111,9 @@ namespace Lb_news
 					}
 					catch
 					{
-						Response.Write("上传成功!");
+						if(image!=null) image.Dispose();
+						if(newimage!=null) newimage.Dispose();
+						Response.Write("上传失败!");
 					}
 				}
 			}

@@ -44,7 +44,10 @@ namespace Lb_news
 				Session["vid"] = Reader.GetValue(0).ToString();
 			}
 			else
+			{
 				Response.Write("暂时没有记录");
+				Session["vid"] = "0";
+			}
 			Reader.Close();
 		}
 		
@@ -59,12 +62,12 @@ namespace Lb_news
 					option.Items.Add(Reader.GetString(1));
 				}
 				option.SelectedIndex = 0;
-				Reader.Close();
 				option.ID ="radio1";
 				PlaceHolder1.Controls.Add(option);
 			}
 			else
 				Response.Write("暂时没有记录");
+			Reader.Close();
 		}
 
 		#region Web 窗体设计器生成的代码

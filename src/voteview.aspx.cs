@@ -59,7 +59,9 @@ namespace Lb_news
 				Response.Write("<tr><td colspan='3' align='center' class='tdbg'>总投票人数："+total+"</td></tr><tr height='10'><td  class='tdbg' colspan='3'></td></tr></table>");
 			}
 			catch
-			{}
+			{
+				if(Reader!=null) Reader.Close();
+			}
 		}
 
 

@@ -29,6 +29,8 @@ public class GuestVoteTests : SiteTest
     {
         var v = NewVisitor();
         var id = site.Scalar("select id from lb_guestbook where title='留言05'");
+        site.Execute("update lb_guestbook set content=$a where id=$b", "<script>x()</script>", id);
+        Assert.Contains("&lt;script&gt;x()&lt;/script&gt;", v.Get("display.aspx?id=" + id));
         Assert.Contains("添加成功", v.PostBack("display.aspx?id=" + id, ("Textbox3", "说得好"), ("Submit1", "回复")));
         var page = v.Get("display.aspx?id=" + id);
         Assert.Contains("标题：留言05", page);
@@ -68,6 +70,17 @@ public class GuestVoteTests : SiteTest
         Assert.Contains("alert('你已经投了票')", v.PostBack("vote.aspx", ("radio1", "喜欢"), ("Button1", "投票")));
         Assert.Equal(before + 1, Count("喜欢"));
         Assert.Contains("window.open('voteview.aspx'", v.PostBack("vote.aspx", ("Button2", "查看")));
+
+        // 没有当前调查时页面照常打开, 投票也不出错
+        site.Execute("update Lb_Vote set v_index=0");
+        try
+        {
+            var n = NewVisitor();
+            Assert.Contains("暂时没有记录", n.Get("vote.aspx"));
+            n.Post("vote.aspx", ("Button1", "投票"));
+            Assert.Equal(200, (int)n.Last.StatusCode);
+        }
+        finally { site.Execute("update Lb_Vote set v_index=1 where v_title=$a", "你喜欢本站吗"); }
     }
 
     [Fact]

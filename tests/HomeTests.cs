@@ -12,7 +12,11 @@ public class HomeTests : SiteTest
     public void HomePageShowsItsListsAndSearchLeadsToSearchPage()
     {
         var v = NewVisitor();
-        var page = v.Get("index.aspx");
+        site.Execute("update lb_guestbook set title=$a where title='留言12'", "<u>留言12</u>");
+        string page;
+        try { page = v.Get("index.aspx"); }
+        finally { site.Execute("update lb_guestbook set title='留言12' where title=$a", "<u>留言12</u>"); }
+        Assert.Contains("guest.aspx target='_blank'>&lt;u&gt;留言12&lt;/u&gt;</a>", page);
         Assert.Contains("<title>新闻网</title>", page);
         foreach (var text in new[] { "滚动公告测试", "class.aspx?classid=1>国内新闻</a>", "alt='友情站点'", "href='http://friend.example/'", "版权所有测试", "checkSearchEmpty()" })
             Assert.Contains(text, page);
@@ -29,6 +33,6 @@ public class HomeTests : SiteTest
         v.Post("index.aspx", ("ddl_className", "2"), ("keyWord", "要闻"), ("Submit", "搜索"));
         Assert.Equal(HttpStatusCode.Found, v.Last.StatusCode);
         var location = v.Last.Headers.Location.OriginalString;
-        Assert.Equal("/search.aspx?classid=2&key=要闻", location);
+        Assert.Equal("/search.aspx?classid=2&key=%e8%a6%81%e9%97%bb", location);
     }
 }

@@ -29,6 +29,9 @@ public class UploadTests : SiteTest
         Assert.Contains($"pasteHTML('<img src=upfile/{name}>')", page);
         var thumbnail = File.ReadAllBytes(Path.Combine(site.Site, "upfile", "s" + name));
         Assert.Equal((120, 100), (thumbnail[16] << 24 | thumbnail[17] << 16 | thumbnail[18] << 8 | thumbnail[19], thumbnail[20] << 24 | thumbnail[21] << 16 | thumbnail[22] << 8 | thumbnail[23]));
+        // 不是图片, 做不成缩略图
+        page = v.Upload("upload.aspx?Type=two", "upFile1", "x.jpg", new byte[100], "btnUp");
+        Assert.Matches("^upfile/\\d+\\.jpg上传失败!", page);
 
         page = v.Upload("upload.aspx?Type=one", "upFile1", "c.txt", Gif, "btnUp");
         Assert.StartsWith("<script language='javascript'> alert('对不起！785请您选择jpg或者gif格式的图片！');</script>", page);
