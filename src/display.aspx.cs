@@ -41,7 +41,7 @@ namespace Lb_news
         }
         public void show()
         {
-            ReplyReader = DA2.dataReader("select * from lb_guestbook where id=" + int.Parse(Request["id"]) + "");
+            ReplyReader = DataAccess.dataReader("select * from lb_guestbook where id=" + int.Parse(Request["id"]) + "");
             Response.Write("<table cellSpacing=0 cellPadding=0 width=600 align=center border=0>");
             if (ReplyReader.Read())
             {
@@ -51,12 +51,12 @@ namespace Lb_news
             }
             ReplyReader.Close();
             String sql = "select * from lb_reply where body=" + int.Parse(Request["id"]) + " and name='admin'";
-            ReplyReader = DA2.dataReader(sql);
+            ReplyReader = DataAccess.dataReader(sql);
             if (ReplyReader.Read())
                 Response.Write("<tr><td class=tdbg><span style='color:blue'>" + "管理员回复: <br>" + ReplyReader["huifu"] + "</spn></td></tr>");
             ReplyReader.Close();
             Response.Write("</table>");
-            ReplyReader = DA2.dataReader("select * from lb_reply where body=" + int.Parse(Request["id"]) + " and name is null");
+            ReplyReader = DataAccess.dataReader("select * from lb_reply where body=" + int.Parse(Request["id"]) + " and name is null");
             Response.Write("<br><table cellSpacing=0 cellPadding=0 width=600 align=center border=0><tr><td>网友回复</td></tr></table>");
             int id = 1;
             while (ReplyReader.Read())
@@ -99,7 +99,7 @@ namespace Lb_news
             {
                 String insertsrt = "insert into lb_reply(body,huifu,lastip)" +
                      "values(" + int.Parse(Request["id"]) + ",'" + hf + "','" + Request.UserHostAddress.ToString() + "')";
-                DA2.excuteSql(insertsrt);
+                DataAccess.excuteSql(insertsrt);
                 Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('display.aspx?id=" + int.Parse(Request["id"]) + "');</script>");
             }
 

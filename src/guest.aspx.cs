@@ -45,7 +45,7 @@ namespace Lb_news
             }
             try
             {
-                GuestTable = DA2.dataTable(strSql);
+                GuestTable = DataAccess.dataTable(strSql);
                 LbNews_Article.DataSource = GuestTable;
                 LbNews_Article.DataBind();
                 CurrentPage.Text = "第" + (LbNews_Article.CurrentPageIndex + 1) + "页";
@@ -79,7 +79,7 @@ namespace Lb_news
 
         public string ReplyCount(object id)
         {
-            String ReplyCount = APP2.getInt("select count(*) from lb_reply where body=" + id.ToString() + "").ToString();
+            String ReplyCount = APP.getInt("select count(*) from lb_reply where body=" + id.ToString() + "").ToString();
             return ReplyCount;
         }
 

@@ -16,8 +16,8 @@ namespace Lb_news
         {
             if (!(this.Page.IsPostBack))
             {
-                this.hits = APP2.getInt("select n_hit from lb_news where n_id=" + int.Parse(Request["id"]) + "");
-                DA2.excuteSql("update Lb_News set n_hit=n_hit+1 where n_id=" + int.Parse(Request["id"]) + "");
+                this.hits = APP.getInt("select n_hit from lb_news where n_id=" + int.Parse(Request["id"]) + "");
+                DataAccess.excuteSql("update Lb_News set n_hit=n_hit+1 where n_id=" + int.Parse(Request["id"]) + "");
             }
         }
 

@@ -40,11 +40,4 @@ namespace news.DAL
 			conn.Close();
 		}
 	}
-
-	/// <summary>
-	/// DataAccess 的另一个名字 (display, guest, hit 调用)
-	/// </summary>
-	public class DA2 : DataAccess
-	{
-	}
 }

@@ -54,11 +54,4 @@ namespace news.app
 			return MachineKey.Encode(Encoding.UTF8.GetBytes(HttpUtility.UrlEncode(username)+"&"+grade),MachineKeyProtection.Validation);
 		}
 	}
-
-	/// <summary>
-	/// APP 的另一个名字 (guest, hit 调用)
-	/// </summary>
-	public class APP2 : APP
-	{
-	}
 }
