@@ -11,7 +11,7 @@ using System.Text;
 
 namespace Lb_news
 {
-	public class NewsDetailPage : URL.OLPage
+	public class NewsDetailPage : System.Web.UI.Page
 	{
 		protected string Lb_title;
 		protected string title;
