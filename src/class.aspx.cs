@@ -87,15 +87,12 @@ namespace Lb_news
 
         public string Format(object s)
         {
-            string c = APP.Format(APP.ParseTags(s.ToString()));
-            return c;
+            return APP.Format(APP.ParseTags(s.ToString()));
         }
 
         public string Format2(object s)
         {
-            string showUrl;
-            showUrl = "show.aspx?nid=" + s.ToString();
-            return showUrl;
+            return "show.aspx?nid=" + s.ToString();
         }
 
         private void Listddl_className()
@@ -170,9 +167,7 @@ namespace Lb_news
 
         public string Link(object s)
         {
-            string Href;
-            Href = "<a href=show.aspx?nid=" + s.ToString() + " target=_blank>" + APP.getString("select n_title from Lb_News where n_id=" + s.ToString() + "") + "</a>";
-            return Href;
+            return "<a href=show.aspx?nid=" + s.ToString() + " target=_blank>" + APP.getString("select n_title from Lb_News where n_id=" + s.ToString() + "") + "</a>";
         }
 
         #region Web 窗体设计器生成的代码

@@ -71,16 +71,12 @@ namespace Lb_news
 
         public string LbNews_Edit(object title, object id)
         {
-            string title2 = HttpUtility.HtmlEncode(title.ToString());
-            string LbNews_Edit;
-            LbNews_Edit = "<a href=display.aspx?id=" + id.ToString() + " target=_blank>" + title2 + "</a>";
-            return LbNews_Edit;
+            return "<a href=display.aspx?id=" + id.ToString() + " target=_blank>" + HttpUtility.HtmlEncode(title.ToString()) + "</a>";
         }
 
         public string ReplyCount(object id)
         {
-            String ReplyCount = APP.getInt("select count(*) from lb_reply where body=" + id.ToString() + "").ToString();
-            return ReplyCount;
+            return APP.getInt("select count(*) from lb_reply where body=" + id.ToString() + "").ToString();
         }
 
         public void PageButtonClick(object sender, EventArgs e)

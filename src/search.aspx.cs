@@ -115,14 +115,12 @@ namespace Lb_news
 		//跳转到正文页
 		public string Format2(object str)
 		{
-			string strReturn="show.aspx?nid="+str.ToString();
-			return strReturn;
+			return "show.aspx?nid="+str.ToString();
 		}
 		//连接到正文标题和正文页
 		public string Link(object str)
 		{
-			string strReturn="<a href=show.aspx?nid="+str.ToString()+" target=_blank>"+APP.getString("select n_title from Lb_News where n_id="+str.ToString()+"")+"</a>";
-			return strReturn;
+			return "<a href=show.aspx?nid="+str.ToString()+" target=_blank>"+APP.getString("select n_title from Lb_News where n_id="+str.ToString()+"")+"</a>";
 		}
 		//调用类别列表
 		public void leftViewClass()
@@ -162,8 +160,7 @@ namespace Lb_news
 		//返回子字符串
 		public string Format(object str)
 		{
-			string strReturn=APP.Format(APP.ParseTags(str.ToString()));
-			return strReturn;
+			return APP.Format(APP.ParseTags(str.ToString()));
 		}
 		//最新新闻
 		public void list_news()

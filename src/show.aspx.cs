@@ -57,7 +57,6 @@ namespace Lb_news
 		}
 		private void Lb_Site(int cid)
 		{
-			int id=int.Parse(Request["nid"]);
             ClassReader = DataAccess.dataReader("select * from Lb_Class where C_Id=" + cid + "");
 			
 			if(ClassReader.Read())

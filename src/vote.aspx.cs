@@ -108,7 +108,6 @@ namespace Lb_news
 				{
 				if(Reader.HasRows)
 				{
-					RadioButtonList option = new RadioButtonList();
 					while(Reader.Read())
 					{
 						if(Request.Form["radio1"] == Reader["o_option"].ToString())
