@@ -117,7 +117,7 @@ namespace Lb_news
 
         private void ClassName()
         {
-            int id = int.Parse(Request["classid"].ToString());
+            int id = int.Parse(Request["classid"]);
             CurrentReader = DataAccess.dataReader("select * from Lb_Class where c_id=" + id + "");
             if (CurrentReader.Read()) Lb_classname = CurrentReader.GetString(1);
             CurrentReader.Close();
@@ -216,7 +216,7 @@ namespace Lb_news
                     ClassDataGrid.CurrentPageIndex = 0;
                     break;
             }
-            int def = int.Parse(ClassDataGrid.CurrentPageIndex.ToString()) + 1;
+            int def = ClassDataGrid.CurrentPageIndex + 1;
             ClassData();
             JpData(def);
         }

@@ -99,7 +99,7 @@ namespace Lb_news
                     LbNews_Article.CurrentPageIndex = 0;
                     break;
             }
-            int def = int.Parse(LbNews_Article.CurrentPageIndex.ToString()) + 1;
+            int def = LbNews_Article.CurrentPageIndex + 1;
             LbNews("def");
             JpData(def);
         }

@@ -245,7 +245,7 @@ namespace Lb_news
 					break;
 			}
 
-			int currentPageIndex=int.Parse(ClassDataGrid.CurrentPageIndex.ToString())+1;
+			int currentPageIndex=ClassDataGrid.CurrentPageIndex+1;
 
 			ClassData();
 			JpData(currentPageIndex);

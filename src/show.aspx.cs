@@ -63,7 +63,7 @@ namespace Lb_news
 			{
 				
 				this.Lb_Class=(string)(ClassReader["C_Name"]);
-				this.Lb_ClassId="/class.aspx?classid="+(int)(ClassReader["C_Id"]);
+				this.Lb_ClassId="/class.aspx?classid="+ClassReader["C_Id"];
 			}
 			ClassReader.Close();
 		}

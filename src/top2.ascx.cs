@@ -88,11 +88,11 @@ namespace Lb_news{
 		private void ddl_css_SelectedIndexChanged_2(object sender, System.EventArgs e)
 		{
 			HttpCookie mycookie=new HttpCookie("Next_css");
-			mycookie.Values.Add("css2",ddl_css.SelectedItem.Value.ToString());
+			mycookie.Values.Add("css2",ddl_css.SelectedItem.Value);
 			Response.AppendCookie(mycookie);
 			mycookie.Expires =System.DateTime.MaxValue;
 			HttpCookie myCook=Response.Cookies["Next_css"];
-			Style_css=myCook.Values["css2"].ToString();
+			Style_css=myCook.Values["css2"];
 			Response.Redirect("index.aspx");
 		}
 	}

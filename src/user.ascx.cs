@@ -54,16 +54,16 @@ namespace Lb_news{
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
-			string LoginOut=LoginTime.SelectedItem.Value.ToString();
-			string Lb_Admin=username.Value.ToString();
-			string Lb_Pwd=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password.Value.ToString(),"MD5");
+			string LoginOut=LoginTime.SelectedItem.Value;
+			string Lb_Admin=username.Value;
+			string Lb_Pwd=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password.Value,"MD5");
 			Reader = news.DAL.DataAccess.dataReader("select * from Lb_Admin  where A_Name='"+Lb_Admin.Replace("'","''")+"' and A_Password='"+Lb_Pwd+"'");
 			if (Reader.Read())
 			{
 				if(LoginOut=="1")
 				{
 					HttpCookie mycookie=new HttpCookie("UserInfo");
-					mycookie.Values.Add("username",Reader.GetString(1).ToString());
+					mycookie.Values.Add("username",Reader.GetString(1));
 					mycookie.Values.Add("grade",Reader["A_Grade"].ToString());
 					mycookie.Values.Add("sign",news.app.APP.Sign(mycookie.Values["username"],mycookie.Values["grade"]));
 					Response.AppendCookie(mycookie);
@@ -71,7 +71,7 @@ namespace Lb_news{
 				else
 				{
 					HttpCookie mycookie=new HttpCookie("UserInfo");
-					mycookie.Values.Add("username",Reader.GetString(1).ToString());
+					mycookie.Values.Add("username",Reader.GetString(1));
 					mycookie.Values.Add("grade",Reader["A_Grade"].ToString());
 					mycookie.Values.Add("sign",news.app.APP.Sign(mycookie.Values["username"],mycookie.Values["grade"]));
 					mycookie.Expires =System.DateTime.MaxValue;
