@@ -97,9 +97,9 @@ namespace Lb_news
                 Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('字数超过500字)！');location.href=('display.aspx?id=" + int.Parse(Request["id"]) + "');</script>");
             else
             {
-                String insertsrt = "insert into lb_reply(body,huifu,lastip)" +
+                String insertstr = "insert into lb_reply(body,huifu,lastip)" +
                      "values(" + int.Parse(Request["id"]) + ",'" + hf + "','" + Request.UserHostAddress.ToString() + "')";
-                DataAccess.excuteSql(insertsrt);
+                DataAccess.excuteSql(insertstr);
                 Page.RegisterStartupScript("btnSave_Click", "<script language='javascript'>alert('添加成功！');location.href=('display.aspx?id=" + int.Parse(Request["id"]) + "');</script>");
             }
 

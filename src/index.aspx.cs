@@ -34,10 +34,10 @@ namespace Lb_news
 				Submit.Attributes.Add("OnClick","return checkSearchEmpty();");
 				Listddl_className();
 			}
-			Lb_Stup();
+			Lb_Setup();
 		}
 
-		private void Lb_Stup()
+		private void Lb_Setup()
 		{
 			InfoReader=DataAccess.dataReader("select * from Lb_Setup");
 			if(InfoReader.Read())
